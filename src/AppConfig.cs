@@ -15,7 +15,6 @@ public class AppConfig
 	/// Copies the public fields of a deserialized copy onto this instance, so existing references
 	/// to this object see the loaded values.
 	/// </summary>
-	[XmlArrayItem("")]
 	public string appKey = string.Empty;
 	public string appSecret = string.Empty;
 	public string serverURL = string.Empty;

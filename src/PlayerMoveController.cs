@@ -287,7 +287,7 @@ public class PlayerMoveController : CharacterBehaviour {
 			}else{
 				if(clearState == (int)CState.Running){
 					StartCoroutine(PlayerPlayAnimation());
-				}else if(!charStatus.nowWalk && !playerWalk){
+				}else if(!charStatus.nowWalk && playerWalk){
 				playerState = (int)PState.Idle;
 				PlayAnimation("stand2");
 				}

@@ -66,13 +66,9 @@ public class ActionEvent
 	
 	public string AnimationOnStand;
 	
-	/// <summary>
-	/// XmlSerializer only handles public members, so this private list is never read or written,
-	/// and the field-copy in Init leaves it as it was deserialized.
-	/// </summary>
 	[XmlArray("NextEvents")]
 	[XmlArrayItem("ActionEvent")]
-	private List<EventChance> NextEvents;
+	public List<EventChance> NextEvents;
 	
 	public string DoingAction;
 	

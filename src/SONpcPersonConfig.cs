@@ -19,10 +19,6 @@ public class NpcPersonConfig
 	{
 	}
 
-	/// <summary>
-	/// Even though GetXML is private here, loading works the same way as in the other config
-	/// classes.
-	/// </summary>
 	public void Init(string xml)
 	{
 		XmlSerializer serializer = new XmlSerializer(typeof(NpcPersonConfig));
@@ -30,7 +26,7 @@ public class NpcPersonConfig
 		UpdateForType(GetType(), self, this);
 	}
 
-	private string GetXML()
+	public string GetXML()
 	{
 		XmlSerializer serializer = new XmlSerializer(typeof(NpcPersonConfig));
 		StringWriter textWriter = new StringWriter();
@@ -70,13 +66,9 @@ public class PersonConfig
 	
 	public float ShelfChance;
 
-	/// <summary>
-	/// This list is private, so XmlSerializer skips it and the ActionEventEffects element is never
-	/// bound.
-	/// </summary>
 	[XmlArray("ActionEventEffects")]
 	[XmlArrayItem("ActionEventEffect")]
-	private List<ActionEventEffect> eventEffect;
+	public List<ActionEventEffect> eventEffect;
 	
 	public string Pay;
 	
