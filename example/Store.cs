@@ -28,7 +28,7 @@ namespace Example
 			GameObject camera = Program.Make("Main Camera", new Vector3(0f, 20f, 0f));
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
-			store.floor = Collider("Floor", new Vector3(0f, -0.5f, 0f), new Vector3(40f, 1f, 40f));
+			store.floor = Box("Floor", new Vector3(0f, -0.5f, 0f), new Vector3(40f, 1f, 40f));
 			store.gameManager = Program.Make("GameManager", Vector3.zero).AddComponent<GameManager>();
 			store.cashier = Program.Make("Cashier", new Vector3(-6f, 0f, 8f));
 			store.cashier.AddComponent<Animation>();
@@ -72,7 +72,7 @@ namespace Example
 			return store;
 		}
 
-		private static GameObject Collider(string tag, Vector3 position, Vector3 size)
+		private static GameObject Box(string tag, Vector3 position, Vector3 size)
 		{
 			GameObject go = Program.Make(tag, position);
 			go.tag = tag;
@@ -90,7 +90,7 @@ namespace Example
 		/// <summary>A desk the player serves from its stand point, with one customer queuing.</summary>
 		private static GameObject ServicePoint(Store store, string tag, Vector3 position, Vector3 stand, List<GameObject> queue, string customer)
 		{
-			GameObject point = Collider(tag, position, new Vector3(2f, 1f, 2f));
+			GameObject point = Box(tag, position, new Vector3(2f, 1f, 2f));
 			GameObject standPoint = Program.Make(tag + "Stand", stand);
 			point.AddComponent<StandPointControl>().standPlayerPoint = standPoint;
 			queue.Add(Customer(store, customer, position + new Vector3(0f, -0.5f, 2f)).gameObject);
@@ -100,7 +100,7 @@ namespace Example
 		/// <summary>A point where a clearable customer stands, with a BackPoint 2 units behind it.</summary>
 		private static NPCControl NpcPoint(Store store, string tag, Vector3 position, string customer)
 		{
-			GameObject point = Collider(tag, position, new Vector3(2f, 1f, 2f));
+			GameObject point = Box(tag, position, new Vector3(2f, 1f, 2f));
 			NPCControl npc = Customer(store, customer, position + new Vector3(0f, -0.5f, 0f));
 			npc.clearable = true;
 			Program.Make("BackPoint", npc.transform.position + new Vector3(0f, 0f, 2f), npc.gameObject);

@@ -63,10 +63,11 @@ namespace UnityEngine
 			}
 			foreach (Coroutine co in running.ToArray())
 			{
-				if (!co.owner.gameObject.activeInHierarchy) running.Remove(co);
-				if (co.done || co.waitingOn is Coroutine || !running.Contains(co)) continue;
 				WWW www = co.waitingOn as WWW;
-				if (www != null ? www.isDone : co.frame < frameCount && time >= co.resumeAt - 1E-06) Resume(co);
+				if (co.done) continue;
+				if (!co.owner.gameObject.activeInHierarchy) running.Remove(co);
+				else if (co.waitingOn is Coroutine) continue;
+				else if (www != null ? www.isDone : co.frame < frameCount && time >= co.resumeAt - 1E-06) Step(co);
 			}
 			foreach (MonoBehaviour behaviour in ActiveBehaviours())
 			{
