@@ -108,7 +108,8 @@ namespace UnityEngine
 			{
 				foreach (GameObject go in GameObject.scene)
 				{
-					if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
+					Camera camera = go.GetComponent<Camera>();
+					if (go.tag == "MainCamera" && go.activeInHierarchy && camera != null) return camera;
 				}
 				return null;
 			}

@@ -64,10 +64,8 @@ namespace UnityEngine
 			foreach (Coroutine co in running.ToArray())
 			{
 				WWW www = co.waitingOn as WWW;
-				if (co.done) continue;
-				if (!co.owner.gameObject.activeInHierarchy) running.Remove(co);
-				else if (co.waitingOn is Coroutine) continue;
-				else if (www != null ? www.isDone : co.frame < frameCount && time >= co.resumeAt - 1E-06) Step(co);
+				bool ready = www != null ? www.isDone : !(co.waitingOn is Coroutine) && co.frame < frameCount && time >= co.resumeAt - 1E-06;
+				if (!co.done && (ready || !co.owner.gameObject.activeInHierarchy)) Resume(co);
 			}
 			foreach (MonoBehaviour behaviour in ActiveBehaviours())
 			{
