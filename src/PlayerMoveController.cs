@@ -226,7 +226,7 @@ public class PlayerMoveController : CharacterBehaviour {
 				// started.
 				yield return new WaitForSeconds(1.75f);
 				
-				if(!GetComponent<Animation>().IsPlaying("openBox1")){
+				if(!isClearing && !GetComponent<Animation>().IsPlaying("openBox1")){
 					// ClampForever holds the last frame of the box opening until openBox2 replaces
 					// it.
 					GetComponent<Animation>()["openBox1"].wrapMode = WrapMode.ClampForever;
@@ -305,8 +305,9 @@ public class PlayerMoveController : CharacterBehaviour {
 						timeToClear = 0.0f;
 						firstQueueAskInfoComponent.clearAskInfo = true;
 						firstQueueAskInfoComponent.isClearing = false;
-						yield return new WaitForSeconds(0.5f);
 						playerState = (int)PState.Idle;
+						clearState = (int)CState.None;
+						yield return new WaitForSeconds(0.5f);
 						isClearing = false; 
 					}
 			}else if(clearState == (int)CState.Counter &&  getGameManager.queueBuying.Count > 0){
@@ -321,6 +322,7 @@ public class PlayerMoveController : CharacterBehaviour {
 						firstQueueCounterComponent.clearBuyBook = true;
 						firstQueueCounterComponent.isClearing = false;
 						playerState = (int)PState.Idle;
+						clearState = (int)CState.None;
 						PlayAnimation("stand2");
 						yield return new WaitForSeconds(0.5f);
 						isClearing = false; 
@@ -341,7 +343,7 @@ public class PlayerMoveController : CharacterBehaviour {
 						yield return new WaitForSeconds(0.5f);
 						isClearing = false; 
 					}
-			}else if(clearState == (int)CState.Delivery  && getGameManager.queueDeliver.Count > 0){
+			}else if(clearState == (int)CState.Delivery  && getGameManager.queueDeliver.Count > 0 && !isClearing){
 					playerCanControl = false;
 					StartCoroutine(PlayerPlayAnimation());
 					timeToClear += Time.deltaTime;
@@ -352,10 +354,10 @@ public class PlayerMoveController : CharacterBehaviour {
 						timeToClear = 0.0f;
 						firstQueueDeliveryComponent.clearDelivery = true;
 						firstQueueDeliveryComponent.isClearing = false;
+						isClearing = true;
 						PlayAnimation("openBox2");
 						yield return new WaitForSeconds(2f);
-						// Delivery is the only task that resets clearState itself, after the 2
-						// second openBox2 wait.
+						// Delivery resets its state only after the 2 second openBox2 wait.
 						playerState = (int)PState.Idle;
 						clearState = (int)CState.None;
 						PlayAnimation("stand2");

@@ -37,10 +37,10 @@ public class ShopFloorTests
 		string output = Fresh.Output(() => Store.Run(new[] { "0,9", "-6,6", "6,6", "6,-6", "-6,-6", "0,-8" }));
 
 		Assert.Contains("tap 0,9: Idle, clear None, at (0.00, 0.00, 9.00)\ndoor open: True", output);
-		Assert.Contains("tap -6,6: Idle, clear Counter, at (-6.00, 0.00, 4.00)\ndoor open: False", output);
+		Assert.Contains("tap -6,6: Idle, clear None, at (-6.00, 0.00, 4.00)\ndoor open: False", output);
 		Assert.Contains("Buyer: clearBuyBook", output);
-		Assert.Contains("Asker: isClearing clearAskInfo", output);
-		Assert.Contains("DeliveryMan: isClearing clearDelivery", output);
+		Assert.Contains("Asker: clearAskInfo", output);
+		Assert.Contains("DeliveryMan: clearDelivery", output);
 		Assert.Contains("CryingCustomer: clearCrying", output);
 		Assert.Contains("PlayingKid: isPlaying clearKidPlaying", output);
 		Assert.EndsWith("time up: player active False\n", output);
@@ -78,6 +78,35 @@ public class ShopFloorTests
 		Assert.True(Program.RunFramesUntil(() => buyer.clearBuyBook, 0.2f));
 		Assert.False(buyer.isClearing);
 		Assert.False(Customer(store, "Asker").isClearing);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void DeskTappedAgainServesTheNextCustomer(bool counter)
+	{
+		Store store = StartStore();
+		float x = counter ? -6f : 6f;
+		store.TapAndSettle(x, 6f);
+		NPCControl next = new GameObject("Next").AddComponent<NPCControl>();
+		(counter ? store.gameManager.queueBuying : store.gameManager.queueAsking)[0] = next.gameObject;
+
+		store.TapAndSettle(x, 6f);
+
+		Assert.True(counter ? next.clearBuyBook : next.clearAskInfo);
+	}
+
+	[Fact]
+	public void DeliveryBoxOpensOnceThePackageIsDelivered()
+	{
+		Store store = StartStore();
+		NPCControl deliveryMan = Customer(store, "DeliveryMan");
+		Animation animation = store.player.GetComponent<Animation>();
+		EngineHost.Tap(new Vector2(6f, -6f));
+
+		Assert.True(Program.RunFramesUntil(() => deliveryMan.clearDelivery, 10f));
+		Assert.True(animation.IsPlaying("openBox2"));
+		Assert.False(Program.RunFramesUntil(() => animation.IsPlaying("openBox1"), 1.9f));
 	}
 
 	[Theory]
