@@ -52,11 +52,10 @@ public class AppConfig
 	/// <returns></returns>
 	public string GetXML()
 	{
-		var xsSubmit = new XmlSerializer(typeof(AppConfig));
-		var subReq = this;
-		var sww = new StringWriter();
-		xsSubmit.Serialize(sww, subReq);
-		return sww.ToString();
+		var serializer = new XmlSerializer(typeof(AppConfig));
+		var textWriter = new StringWriter();
+		serializer.Serialize(textWriter, this);
+		return textWriter.ToString();
 	}
 
 	

@@ -56,11 +56,10 @@ public class DialogConfig
 	/// <returns></returns>
 	public string GetXML()
 	{
-		var xsSubmit = new XmlSerializer(typeof(DialogConfig));
-		var subReq = this;
-		var sww = new StringWriter();
-		xsSubmit.Serialize(sww, subReq);
-		return sww.ToString();
+		var serializer = new XmlSerializer(typeof(DialogConfig));
+		var textWriter = new StringWriter();
+		serializer.Serialize(textWriter, this);
+		return textWriter.ToString();
 	}
 
 	

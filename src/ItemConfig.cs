@@ -53,11 +53,10 @@ public class ItemConfig
 	/// <returns></returns>
 	public string GetXML()
 	{
-		var xsSubmit = new XmlSerializer(typeof(ItemConfig));
-		var subReq = this;
-		var sww = new StringWriter();
-		xsSubmit.Serialize(sww, subReq);
-		return sww.ToString();
+		var serializer = new XmlSerializer(typeof(ItemConfig));
+		var textWriter = new StringWriter();
+		serializer.Serialize(textWriter, this);
+		return textWriter.ToString();
 	}
 
 	

@@ -48,11 +48,10 @@ public class LevelConfig
 	/// <returns></returns>
 	public string GetXML()
 	{
-		var xsSubmit = new XmlSerializer(typeof(LevelConfig));
-		var subReq = this;
-		var sww = new StringWriter();
-		xsSubmit.Serialize(sww, subReq);
-		return sww.ToString();
+		var serializer = new XmlSerializer(typeof(LevelConfig));
+		var textWriter = new StringWriter();
+		serializer.Serialize(textWriter, this);
+		return textWriter.ToString();
 	}
 
 	
