@@ -18,7 +18,7 @@ public class CheerInterfaceManager : MonoBehaviour
 	
 	void Start ()
 	{
-		gameObject.transform.parent.GetComponent<UIAnchor>().uiCamera = GameObject.Find("Camera").GetComponent<Camera>();;
+		gameObject.transform.parent.GetComponent<UIAnchor>().uiCamera = GameObject.Find("Camera").GetComponent<Camera>();
 	}
 	
 	public void SetMode(string val)

@@ -24,8 +24,8 @@ public class PlayerMoveController : CharacterBehaviour {
 	/// <summary>
 	/// Holds a PState value as an int; clearState holds a CState value the same way.
 	/// </summary>
-	public int playerState = 0;
-	public int clearState = 0;
+	public int playerState = (int)PState.Idle;
+	public int clearState = (int)CState.None;
 	public GameManager getGameManager;
 	public Vector3 destinationPos;
 	public float timeClearCounter;

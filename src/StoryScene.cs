@@ -141,9 +141,8 @@ public class StoryScene : MonoBehaviour {
 				Application.LoadLevel("1_Title");
 			}
 		} else {
-			string id = TextManager.GetText(dialogID + "" + countingStory + "-0");
 			// Throws if the "-0" text is not an integer.
-			dialogCount = int.Parse (id);
+			dialogCount = int.Parse (TextManager.GetText(dialogID + countingStory + "-0"));
 			SetStoryActive();
 			
 			yield return new WaitForSeconds (0.5f);
